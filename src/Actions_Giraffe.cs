@@ -1,0 +1,43 @@
+using UnityEngine;
+using System.Collections;
+using System.Collections.Generic;
+
+/// <summary>
+/// Button handler for the giraffe's eat action.
+/// </summary>
+public class Actions_Giraffe : MonoBehaviour {
+  public Animator anim;
+  public D_Pad dPad;
+
+	// Use this for initialization
+	void Start () {
+    dPad = GameObject.Find("Panel_D_Pad").GetComponent<D_Pad>();
+	}
+	
+	// Update is called once per frame
+	void Update () {
+
+	}
+
+  public void ActionEat(){
+    // Eating only starts when the joystick is near rest, below a dragAmount of 15.
+    if(dPad.dragAmount < 15.0f){
+      FindAnim();
+      anim.SetBool("isRunning", false);
+      anim.SetBool("isWalking", false);
+      anim.SetBool ("isEating", true);
+      StartCoroutine (StopEat());
+    }
+  }
+
+  public IEnumerator StopEat(){
+    FindAnim();
+    // The eat flag is cleared after 1.5 seconds.
+    yield return new WaitForSeconds(1.5f);
+    anim.SetBool("isEating", false);
+  }
+
+  public void FindAnim(){
+    anim = GameObject.FindWithTag("Player").GetComponent<Animator>();
+  }
+}

@@ -1,0 +1,33 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Shows the instantaneous frame rate of the last frame.
+/// </summary>
+public class FPS_Counter : MonoBehaviour
+{
+    public Text t;
+    public float fps;
+    // Start is called before the first frame update
+    void Start()
+    {
+        t = GetComponent<Text>();
+        // A very high target effectively removes the frame cap so the counter shows the real rate.
+        Application.targetFrameRate = 6000;
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        if (gameObject.activeInHierarchy)
+            FPSCounter();
+    }
+
+    public void FPSCounter()
+    {
+        // Uses unscaled-by-average delta; e.g. 0.02 s gives 50.
+        fps = 1.0f / Time.deltaTime;
+        t.text = fps.ToString();
+
+    }
+}

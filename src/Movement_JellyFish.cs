@@ -1,0 +1,62 @@
+using UnityEngine;
+
+/// <summary>
+/// Moves a jellyfish without setting any animator parameter; its animation runs on its own.
+/// </summary>
+public class Movement_JellyFish : MonoBehaviour
+{
+    public Vector3 moveDirection;
+    public D_Pad dPad;
+    public float moveSpeed;
+    public Rigidbody rBody;
+    public Animator anim;
+    public Transform cam;
+
+    public Vector3 iniPos;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        dPad = GameObject.Find("Panel_D_Pad").GetComponent<D_Pad>();
+        iniPos = transform.localPosition;
+        cam = Camera.main.transform;
+        anim = GetComponent<Animator>();
+        rBody = GetComponent<Rigidbody>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        moveDirection = new Vector3(dPad.direction.x, 0f, dPad.direction.y);
+        moveDirection = moveDirection.normalized;
+
+        // Uses the camera's local yaw, so pad directions follow the viewer's heading.
+        moveDirection = Quaternion.Euler(0f, cam.localEulerAngles.y, 0f) * moveDirection;
+    }
+
+    public void FixedUpdate()
+    {
+        // Drags of 15 or less stop horizontal motion.
+        if (dPad.dragAmount > 15f)
+        {
+            rBody.velocity = new Vector3(moveDirection.x * moveSpeed, rBody.velocity.y, moveDirection.z * moveSpeed);
+            // Turning is capped at 360 degrees per second.
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(new Vector3(moveDirection.x, 0f, moveDirection.z)), Time.deltaTime * 360f);
+
+        }
+        else
+        {
+            // Vertical velocity is preserved.
+            rBody.velocity = new Vector3(0f, rBody.velocity.y, 0f);
+        }
+    }
+
+
+
+    public void OnEnable()
+    {
+        transform.localPosition = iniPos;
+    }
+
+
+}

@@ -1,0 +1,73 @@
+using UnityEngine;
+
+/// <summary>
+/// Swims with the pad, but during the Orca_Eat or Orca_Attack states it lunges forward instead of
+/// following input.
+/// </summary>
+public class Movement_Orca : MonoBehaviour
+{
+    public Vector3 moveDirection;
+    public D_Pad dPad;
+    public float moveSpeed;
+    public Rigidbody rBody;
+    public Animator anim;
+    public Transform cam;
+
+    public Vector3 iniPos;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        dPad = GameObject.Find("Panel_D_Pad").GetComponent<D_Pad>();
+        iniPos = transform.localPosition;
+        cam = Camera.main.transform;
+        anim = GetComponent<Animator>();
+        rBody = GetComponent<Rigidbody>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        moveDirection = new Vector3(dPad.direction.x, 0f, dPad.direction.y);
+        moveDirection = moveDirection.normalized;
+
+        moveDirection = Quaternion.Euler(0f, cam.localEulerAngles.y, 0f) * moveDirection;
+    }
+
+    public void FixedUpdate()
+    {
+
+
+        // State names are read from layer 0; renaming those states in the controller silently
+        // turns the lunge off.
+        if (dPad.dragAmount > 15f && anim.GetCurrentAnimatorStateInfo(0).IsName("Orca_Eat") == false && anim.GetCurrentAnimatorStateInfo(0).IsName("Orca_Attack") == false)
+        {
+            rBody.velocity = new Vector3(moveDirection.x * moveSpeed, rBody.velocity.y, moveDirection.z * moveSpeed);
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(new Vector3(moveDirection.x, 0f, moveDirection.z)), Time.deltaTime * 360f);
+            anim.SetBool("isSwimming", true);
+        }
+        else if (anim.GetCurrentAnimatorStateInfo(0).IsName("Orca_Eat") || anim.GetCurrentAnimatorStateInfo(0).IsName("Orca_Attack"))
+        {
+            // Lunge pace is 1.5 times moveSpeed along the current facing, ignoring the pad; e.g.
+            // moveSpeed 2 gives 3.
+            rBody.velocity = new Vector3(transform.forward.x * 1.5f * moveSpeed, rBody.velocity.y, transform.forward.z * 1.5f * moveSpeed);
+        }
+        else
+        {
+            // Only reached when idle and not eating or attacking, so the swim flag clears here.
+            rBody.velocity = new Vector3(0f, rBody.velocity.y, 0f);
+            anim.SetBool("isSwimming", false);
+        }
+
+
+    }
+
+
+
+    public void OnEnable()
+    {
+        transform.localPosition = iniPos;
+    }
+
+
+}

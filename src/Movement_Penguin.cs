@@ -1,0 +1,64 @@
+using UnityEngine;
+
+/// <summary>
+/// Runs with the pad; while "isShaking" is set it stays put.
+/// </summary>
+public class Movement_Penguin : MonoBehaviour
+{
+    public Vector3 moveDirection;
+    public D_Pad dPad;
+    public float moveSpeed;
+    public Rigidbody rBody;
+    public Animator anim;
+    public Transform cam;
+
+    public Vector3 iniPos;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        dPad = GameObject.Find("Panel_D_Pad").GetComponent<D_Pad>();
+        iniPos = transform.localPosition;
+        cam = Camera.main.transform;
+        anim = GetComponent<Animator>();
+        rBody = GetComponent<Rigidbody>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        moveDirection = new Vector3(dPad.direction.x, 0f, dPad.direction.y);
+        moveDirection = moveDirection.normalized;
+
+        moveDirection = Quaternion.Euler(0f, cam.localEulerAngles.y, 0f) * moveDirection;
+    }
+
+    public void FixedUpdate()
+    {
+        // Shaking overrides input: velocity drops to zero and the run flag clears.
+        if (dPad.dragAmount > 15f && !anim.GetBool("isShaking"))
+        {
+            rBody.velocity = new Vector3(moveDirection.x * moveSpeed, rBody.velocity.y, moveDirection.z * moveSpeed);
+            // Turns at up to 360 degrees per second toward the pad direction.
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(new Vector3(moveDirection.x, 0f, moveDirection.z)), Time.deltaTime * 360f);
+            anim.SetBool("isRunning", true);
+        }
+        else
+        {
+            // Vertical velocity is kept so gravity still applies.
+            rBody.velocity = new Vector3(0f, rBody.velocity.y, 0f);
+            anim.SetBool("isRunning", false);
+        }
+
+
+    }
+
+
+
+    public void OnEnable()
+    {
+        transform.localPosition = iniPos;
+    }
+
+
+}

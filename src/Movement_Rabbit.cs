@@ -1,0 +1,78 @@
+using UnityEngine;
+
+/// <summary>
+/// Jumps or runs by drag length; the look-out and jump-up animations hold it in place.
+/// </summary>
+public class Movement_Rabbit : MonoBehaviour
+{
+    public Vector3 moveDirection;
+    public D_Pad dPad;
+    public float moveSpeed;
+    public float runSpeed;
+    public float walkSpeed;
+    public Rigidbody rBody;
+    public Animator anim;
+    public Transform cam;
+
+    public Vector3 iniPos;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        dPad = GameObject.Find("Panel_D_Pad").GetComponent<D_Pad>();
+        iniPos = transform.localPosition;
+        cam = Camera.main.transform;
+        anim = GetComponent<Animator>();
+        rBody = GetComponent<Rigidbody>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        moveDirection = new Vector3(dPad.direction.x, 0f, dPad.direction.y);
+        moveDirection = moveDirection.normalized;
+
+        moveDirection = Quaternion.Euler(0f, cam.localEulerAngles.y, 0f) * moveDirection;
+    }
+
+    public void FixedUpdate()
+    {
+        // Either "isLookingOut" or "isJumping_Up" stops movement and clears both gait flags.
+        if (dPad.dragAmount > 15f && !anim.GetBool("isLookingOut") && !anim.GetBool("isJumping_Up"))
+        {
+            // Over 70 runs; between 15 and 70 uses the "isJumping" gait at walkSpeed.
+            if (dPad.dragAmount > 70f) {
+                anim.SetBool("isRunning", true);
+                anim.SetBool("isJumping", false);
+                moveSpeed = runSpeed;
+            }
+            else
+            {
+                anim.SetBool("isJumping", true);
+                anim.SetBool("isRunning", false);
+                moveSpeed = walkSpeed;
+            }
+                rBody.velocity = new Vector3(moveDirection.x * moveSpeed, rBody.velocity.y, moveDirection.z * moveSpeed);
+            // Turns at most 360 degrees per second.
+            transform.rotation = Quaternion.RotateTowards(transform.rotation, Quaternion.LookRotation(new Vector3(moveDirection.x, 0f, moveDirection.z)), Time.deltaTime * 360f);
+        }
+        else
+        {
+            // Horizontal stop only; vertical velocity stays with physics.
+            rBody.velocity = new Vector3(0f, rBody.velocity.y, 0f);
+            anim.SetBool("isRunning", false);
+            anim.SetBool("isJumping", false);
+        }
+
+
+    }
+
+
+
+    public void OnEnable()
+    {
+        transform.localPosition = iniPos;
+    }
+
+
+}
