@@ -1,6 +1,5 @@
 using System;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using UnityEngine.UI;
@@ -44,7 +43,10 @@ public class AppTests : SceneTest
         Assert.NotNull(GameObject.Find("SpawnSprite"));
         Assert.True(target.enabled);
 
-        Run("click Button_Spawn ToggleTracking", "click Button_Spawn RefreshTracking", "wait 0.5");
+        Run("click Button_Spawn ToggleTracking");
+        animal = Player;
+        Run("click Button_Spawn RefreshTracking", "wait 0.5");
+        Assert.True(animal == null);
         Assert.True(Find<SpawnScript>("Button_Spawn").trackingOn);
         Assert.Equal(1, Players);
         Assert.Equal("DESPAWN ANIMAL", Find<Text>("Text").text);
@@ -137,7 +139,7 @@ public class AppTests : SceneTest
         Assert.Contains("OpenURL: market://details?id=com.example.aranimals\n", output.ToString().Replace("\r", ""));
         Assert.Contains("OpenURL: market://details?id=com.example.aranimals.full", output.ToString());
         Assert.False(Host.Run("click Panel_Settings QuitGame"));
-        Assert.Equal(0, Engine.objects.Count);
+        Assert.Empty(Engine.objects);
     }
 
     [Fact]

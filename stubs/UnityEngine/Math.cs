@@ -157,6 +157,11 @@ namespace UnityEngine
         /// </summary>
         public static Quaternion LookRotation(Vector3 forward)
         {
+            // The engine logs a zero vector and keeps no turn.
+            if (forward.magnitude < 1e-5f)
+            {
+                return identity;
+            }
             N.Vector3 f = N.Vector3.Normalize(forward);
             N.Vector3 right = N.Vector3.Normalize(N.Vector3.Cross(N.Vector3.UnitY, f));
             N.Vector3 up = N.Vector3.Cross(f, right);
