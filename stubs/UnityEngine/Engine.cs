@@ -9,7 +9,7 @@ namespace UnityEngine
 {
     internal static class Engine
     {
-        internal const float fixedStep = 0.02f;
+        const float fixedStep = 0.02f;
 
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<Behaviour> behaviours = new List<Behaviour>();

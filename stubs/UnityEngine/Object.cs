@@ -136,15 +136,7 @@ namespace UnityEngine
             {
                 return default;
             }
-            T found = GetComponent<T>();
-            foreach (Transform child in transform.children)
-            {
-                if (found == null)
-                {
-                    found = child.gameObject.GetComponentInChildren<T>();
-                }
-            }
-            return found;
+            return transform.children.Select(c => c.gameObject.GetComponentInChildren<T>()).Prepend(GetComponent<T>()).FirstOrDefault(c => c != null);
         }
 
         public void SetActive(bool value)
@@ -379,7 +371,6 @@ namespace UnityEngine
         {
             MonoBehaviour copy = (MonoBehaviour)base.Clone();
             copy.routines = new List<Coroutine>();
-            copy.started = false;
             return copy;
         }
     }
