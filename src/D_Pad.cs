@@ -51,9 +51,9 @@ public class D_Pad : MonoBehaviour, IDragHandler, IBeginDragHandler, IEndDragHan
 
   public void OnDrag(PointerEventData data){
     // The distance is taken from the stick position left by the previous drag event, so it lags
-    // one event behind. It is capped near MovementRange, which must stay above 70 for running to
-    // be reachable.
-    dragAmount = new Vector2(stick.transform.position.x - base_D.transform.position.x, stick.transform.position.y - base_D.transform.position.y).magnitude;
+    // one event behind. It is counted in pixels of a 1080 pixel wide screen, so that its cap near
+    // MovementRange (77 there) stays above the running threshold of 70 on every screen.
+    dragAmount = new Vector2(stick.transform.position.x - base_D.transform.position.x, stick.transform.position.y - base_D.transform.position.y).magnitude * 1080 / Screen.width;
 
     float x = data.delta.x;
     float y = data.delta.y;

@@ -25,8 +25,8 @@ public class FPS_Counter : MonoBehaviour
 
     public void FPSCounter()
     {
-        // Uses unscaled-by-average delta; e.g. 0.02 s gives 50.
-        fps = 1.0f / Time.deltaTime;
+        // Uses the unscaled delta, so the rate still shows while paused; e.g. 0.02 s gives 50.
+        fps = 1.0f / Time.unscaledDeltaTime;
         t.text = fps.ToString();
 
     }

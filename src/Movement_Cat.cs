@@ -18,11 +18,13 @@ public class Movement_Cat : MonoBehaviour {
 	// Orientation
 	public Transform cam;
   public Vector3 iniPos;
+  bool iniPosRecorded;
 
 	// Use this for initialization
 	void Start () {
     dPad = GameObject.Find("Panel_D_Pad").GetComponent<D_Pad>();
     iniPos = transform.localPosition;
+    iniPosRecorded = true;
     cam = Camera.main.transform; // Orientation
     anim = GetComponent<Animator>();
     rBody = GetComponent<Rigidbody>();
@@ -67,6 +69,6 @@ public class Movement_Cat : MonoBehaviour {
   /// The position is reset to the local spot recorded in Start each time the object is re-enabled.
   /// </summary>
   public void OnEnable(){ // for Device Orientation Check before running other code
-    transform.localPosition = iniPos; // for resetting the initial position after rotating the device
+    if(iniPosRecorded) transform.localPosition = iniPos; // for resetting the initial position after rotating the device
   }
 }

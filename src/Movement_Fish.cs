@@ -14,6 +14,7 @@ public class Movement_Fish : MonoBehaviour
     public Transform cam;
 
     public Vector3 iniPos;
+    bool iniPosRecorded;
 
     // Start is called before the first frame update
     void Start()
@@ -21,6 +22,7 @@ public class Movement_Fish : MonoBehaviour
         dPad = GameObject.Find("Panel_D_Pad").GetComponent<D_Pad>();
         // Captured once in Start, so every later re-enable snaps back to the first local position.
         iniPos = transform.localPosition;
+        iniPosRecorded = true;
         cam = Camera.main.transform;
         anim = GetComponent<Animator>();
         rBody = GetComponent<Rigidbody>();
@@ -60,7 +62,7 @@ public class Movement_Fish : MonoBehaviour
 
     public void OnEnable()
     {
-        transform.localPosition = iniPos;
+        if (iniPosRecorded) transform.localPosition = iniPos;
     }
 
 

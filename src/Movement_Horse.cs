@@ -16,13 +16,15 @@ public class Movement_Horse : MonoBehaviour
     public Transform cam;
 
     public Vector3 iniPos;
+    bool iniPosRecorded;
 
     // Start is called before the first frame update
     void Start()
     {
         dPad = GameObject.Find("Panel_D_Pad").GetComponent<D_Pad>();
-        // Taken in Start, so OnEnable before the first Start restores the default zero position.
+        // Taken in Start; OnEnable before the first Start leaves the placed position as it is.
         iniPos = transform.localPosition;
+        iniPosRecorded = true;
         cam = Camera.main.transform;
         anim = GetComponent<Animator>();
         rBody = GetComponent<Rigidbody>();
@@ -74,7 +76,7 @@ public class Movement_Horse : MonoBehaviour
 
     public void OnEnable()
     {
-        transform.localPosition = iniPos;
+        if (iniPosRecorded) transform.localPosition = iniPos;
     }
 
 

@@ -13,12 +13,14 @@ public class Movement_Spider : MonoBehaviour
     public Transform cam;
 
     public Vector3 iniPos;
+    bool iniPosRecorded;
 
     // Start is called before the first frame update
     void Start()
     {
         dPad = GameObject.Find("Panel_D_Pad").GetComponent<D_Pad>();
         iniPos = transform.localPosition;
+        iniPosRecorded = true;
         cam = Camera.main.transform;
         anim = GetComponent<Animator>();
         rBody = GetComponent<Rigidbody>();
@@ -57,7 +59,7 @@ public class Movement_Spider : MonoBehaviour
 
     public void OnEnable()
     {
-        transform.localPosition = iniPos;
+        if (iniPosRecorded) transform.localPosition = iniPos;
     }
 
 

@@ -12,6 +12,7 @@ public class SpawnScript : MonoBehaviour
     public GameObject player;
     public SpawnTarget st;
     public PlayerChange pc;
+    Coroutine disablePlayer;
 
     void Start()
     {
@@ -22,7 +23,7 @@ public class SpawnScript : MonoBehaviour
         st = Camera.main.GetComponent<SpawnTarget>();
         pc = GameObject.Find("Panel_Top").GetComponent<PlayerChange>();
         VoidAR.GetInstance().startMarkerlessTracking();
-        StartCoroutine(DisablePlayer());
+        disablePlayer = StartCoroutine(DisablePlayer());
     }
 
     void Update()
@@ -51,6 +52,7 @@ public class SpawnScript : MonoBehaviour
         }
         else
         {
+            StopCoroutine(disablePlayer);
             st.spawnSprite.gameObject.SetActive(false);
             st.enabled = false;
             GetComponentInChildren<Text>().text = "DESPAWN ANIMAL";
@@ -86,7 +88,7 @@ public class SpawnScript : MonoBehaviour
     }
     /// <summary>
     /// Hides the player again every 0.1 s for half a second, then shows the placement sprite and
-    /// re-enables targeting.
+    /// re-enables targeting; a spawn stops it, so that the spawned animal stays.
     /// </summary>
     public IEnumerator DisablePlayer()
     {

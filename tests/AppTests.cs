@@ -169,6 +169,14 @@ public class AppTests : SceneTest
         Assert.Equal(Vector3.zero, pad.direction);
         Assert.Equal(0f, pad.dragAmount);
         Assert.False(padBase.GetComponent<Image>().enabled || stick.GetComponent<Image>().enabled);
+
+        // A narrower screen has a shorter range, yet a full drag still makes the animal run.
+        Screen.width = 720;
+        Start();
+        Run("click Button_Spawn ToggleTracking", "wait 0.1");
+        Drag(200);
+        Run("wait 0.1");
+        Assert.True(Player.GetComponent<Animator>().GetBool("isRunning"));
     }
 
     // Each animal's run and walk flags (null: none) and the action flag that holds it still.
@@ -229,6 +237,15 @@ public class AppTests : SceneTest
         pet.SetActive(false);
         pet.SetActive(true);
         Assert.Equal(Vector3.zero, pet.transform.localPosition);
+
+        // A copy stays where it is placed before its Start, and a re-enable returns it there.
+        Run("up");
+        GameObject copy = GameObject.Instantiate(Change.animalList[animal], new Vector3(0.3f, 0, 0.4f), Quaternion.identity);
+        Run("wait 0.1");
+        copy.transform.position = Vector3.zero;
+        copy.SetActive(false);
+        copy.SetActive(true);
+        Assert.Equal(new Vector3(0.3f, 0, 0.4f), copy.transform.position);
     }
 
     // Each handler: its animal, the flag it sets for its time, and the flags it clears.

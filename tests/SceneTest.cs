@@ -19,6 +19,7 @@ public abstract class SceneTest
         File.Delete("PlayerPrefs.txt");
         Advertisement.ready = true;
         SystemInfo.supportsGyroscope = false;
+        Screen.width = 1080;
         VoidAR.GetInstance().tracking = false;
         System.Console.SetOut(output);
     }

@@ -86,6 +86,7 @@ namespace UnityEngine
                 }
             }
             Time.deltaTime = seconds * Time.timeScale;
+            Time.unscaledDeltaTime = seconds;
             foreach (Behaviour b in live.Where(b => b.started && b.isActiveAndEnabled))
             {
                 Send(b, "Update");

@@ -357,6 +357,11 @@ namespace UnityEngine
             return c;
         }
 
+        public void StopCoroutine(Coroutine routine)
+        {
+            routines.Remove(routine);
+        }
+
         public void StopAllCoroutines()
         {
             routines.Clear();

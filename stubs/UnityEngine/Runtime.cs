@@ -19,6 +19,11 @@ namespace UnityEngine
         /// The frame's time scaled by timeScale; the fixed step inside FixedUpdate.
         /// </summary>
         public static float deltaTime { get; internal set; }
+
+        /// <summary>
+        /// The frame's time, whatever timeScale is.
+        /// </summary>
+        public static float unscaledDeltaTime { get; internal set; }
     }
 
     public enum KeyCode
@@ -39,14 +44,11 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// A fixed phone screen of 1080 by 1920 pixels.
+    /// A phone screen of 1080 by 1920 pixels; a test may set another width.
     /// </summary>
     public static class Screen
     {
-        public static int width
-        {
-            get { return 1080; }
-        }
+        public static int width { get; internal set; } = 1080;
     }
 
     public static class SystemInfo
